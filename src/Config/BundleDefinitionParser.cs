@@ -6,7 +6,6 @@ using System.Xml.Schema;
 using BRIVIRIO.Common.Config.Data;
 using BRIVIRIO.Common.CustomBAConfig.Data;
 
-using CommonUtils.Localization;
 using CommonUtils.OsFiles.XmlDocumentWrapper;
 
 namespace BRIVIRIO.Common.Config

@@ -18,16 +18,14 @@ namespace BRIVIRIO.Common.Config.Data
             return (BDMsiFeature)MemberwiseClone();
         }
 
-        /// <summary>
-        /// IsSelected is not copied, so a deep clone always starts with IsSelected false.
-        /// </summary>
         public BDMsiFeature DeepClone()
         {
             return new BDMsiFeature
             {
                 Id = Id,
                 DisplayName = DisplayName,
-                IsOptional = IsOptional
+                IsOptional = IsOptional,
+                IsSelected = IsSelected
             };
         }
     }
