@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using System.Xml.Schema;
 
 using BRIVIRIO.Common.Config.Data;
 using BRIVIRIO.Common.CustomBAConfig.Data;

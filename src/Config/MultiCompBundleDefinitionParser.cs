@@ -1,5 +1,4 @@
 using CommonUtils.OsFiles.XmlDocumentWrapper;
-using BRIVIRIO.Common.Config.Data;
 
 namespace BRIVIRIO.Common.Config
 {

@@ -1,6 +1,5 @@
 namespace BRIVIRIO.Common.Config.Data;
 
-using CommonUtils.Utils;
 using BRIVIRIO.Common.CustomBAConfig.Data;
 using BRIVIRIO.Common.CustomBAConfig.Data.Localization;
 using System.Collections.Generic;

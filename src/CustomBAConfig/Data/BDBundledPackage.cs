@@ -1,5 +1,3 @@
-using BRIVIRIO.Common.Config.Data;
-
 namespace BRIVIRIO.Common.CustomBAConfig.Data
 {
     /// <summary>

@@ -1,8 +1,3 @@
-using System.Runtime.ExceptionServices;
-using System.Security;
-
-using CommonUtils.Utils;
-
 namespace BRIVIRIO.Common.CustomBAConfig.Data.CustomBurnVariables
 {
     public class CustomBurnVariableNumeric : CustomBurnVariable<long>

@@ -1,7 +1,5 @@
 using System.Security;
 
-using CommonUtils.Utils;
-
 namespace BRIVIRIO.Common.CustomBAConfig.Data.CustomBurnVariables
 {
     public class CustomBurnVariableSecureString : CustomBurnVariable<SecureString>

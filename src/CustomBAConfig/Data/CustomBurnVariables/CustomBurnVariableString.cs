@@ -1,5 +1,3 @@
-using CommonUtils.Utils;
-
 namespace BRIVIRIO.Common.CustomBAConfig.Data.CustomBurnVariables
 {
     public class CustomBurnVariableString : CustomBurnVariable<string>

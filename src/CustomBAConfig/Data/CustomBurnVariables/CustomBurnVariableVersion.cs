@@ -1,8 +1,4 @@
 using System;
-using System.Runtime.ExceptionServices;
-using System.Security;
-
-using CommonUtils.Utils;
 
 namespace BRIVIRIO.Common.CustomBAConfig.Data.CustomBurnVariables
 {
