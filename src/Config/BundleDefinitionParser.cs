@@ -83,7 +83,7 @@ namespace BRIVIRIO.Common.Config
                 var installationMode = new InstallationMode
                 {
                     Id = installationModeNode.Attributes[XML_ATTRIBUTE_ID].Value,
-                    Packages = new System.Collections.Generic.Dictionary<string, InstallationModePackage>()
+                    Packages = new Dictionary<string, InstallationModePackage>()
                 };
 
                 foreach (XmlNode packageNode in installationModeNode.SelectNodes(XML_PATH_INSTALLATION_MODE_PACKAGE, namespaceManager))
@@ -97,7 +97,7 @@ namespace BRIVIRIO.Common.Config
                     // MsiOptionalFeature child elements are ignored.
                     if (bundleDefinition.Packages[packageId] is BDMsiPackage) // if package is MSI
                     {
-                        installationModePackage = new InstallationModeMsiPackage { MsiOptionalFeatures = new System.Collections.Generic.HashSet<string>() };
+                        installationModePackage = new InstallationModeMsiPackage { MsiOptionalFeatures = new HashSet<string>() };
                         // A HashSet merges duplicate feature names without raising an error.
                         foreach (XmlNode msiOptionalFeatureNode in packageNode.SelectNodes(XML_PATH_INSTALLATION_MODE_MSI_OPTIONAL_FEATURE, namespaceManager))
                         {

@@ -1,6 +1,7 @@
 namespace BRIVIRIO.Common.Config.Data;
 
 using BRIVIRIO.Common.CustomBAConfig.Data;
+using BRIVIRIO.Common.CustomBAConfig.Data.CustomBurnVariables;
 using BRIVIRIO.Common.CustomBAConfig.Data.Localization;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,7 +48,7 @@ public class BundleDefinition : BundleDefinitionBase
             : new Dictionary<string, BDPackage>();
         CustomBurnVariables = bundleDefinitionBase.CustomBurnVariables != null
             ? bundleDefinitionBase.CustomBurnVariables.Select(v => v.DeepClone()).ToList()
-            : new List<CustomBAConfig.Data.CustomBurnVariables.ICustomBurnVariable>();
+            : new List<ICustomBurnVariable>();
         // DefaultInstallationMode and InstallationModes are not copied by this ctor and stay null.
         LocalizationInfo = bundleDefinitionBase.LocalizationInfo != null
             ? bundleDefinitionBase.LocalizationInfo.DeepClone()

@@ -18,7 +18,7 @@ namespace BRIVIRIO.Common.CustomBAConfig.Data
         /// <summary>
         /// Get or set the list of avaliable MSI features.
         /// </summary>
-        public List<BRIVIRIO.Common.Config.Data.BDMsiFeature> MsiFeatures { get; set; }
+        public List<BDMsiFeature> MsiFeatures { get; set; }
 
         /// <summary>
         /// Shallow copy, so the clone shares the MsiFeatures list and its feature objects.
