@@ -1,5 +1,3 @@
-using System;
-
 using CommonUtils.Utils;
 
 namespace BRIVIRIO.Common.CustomBAConfig.Data.CustomBurnVariables
@@ -7,7 +5,7 @@ namespace BRIVIRIO.Common.CustomBAConfig.Data.CustomBurnVariables
     /// <summary>
     /// For a given custom bootstrapper variable, get or set the name/type/value.
     /// </summary>
-    public abstract class CustomBurnVariable<T> : ICustomBurnVariable, IDisposable, IShallowCloneable<ICustomBurnVariable>, IDeepCloneable<ICustomBurnVariable>
+    public abstract class CustomBurnVariable<T> : ICustomBurnVariable
     {
         /// <summary>
         /// Guarded by _disposeLock, so OnDisposing runs at most once even when Dispose is called
