@@ -44,7 +44,7 @@ public class BundleDefinition : BundleDefinitionBase
         // Each package value is deep cloned under the same key; a null value in the source
         // dictionary would throw here.
         Packages = bundleDefinitionBase.Packages != null
-            ? bundleDefinitionBase.Packages.Select(kvp => new KeyValuePair<string, BDPackage>(kvp.Key, kvp.Value.DeepClone())).ToDictionary(kvp => kvp.Key, kvp => kvp.Value)
+            ? bundleDefinitionBase.Packages.ToDictionary(kvp => kvp.Key, kvp => kvp.Value.DeepClone())
             : new Dictionary<string, BDPackage>();
         CustomBurnVariables = bundleDefinitionBase.CustomBurnVariables != null
             ? bundleDefinitionBase.CustomBurnVariables.Select(v => v.DeepClone()).ToList()

@@ -30,6 +30,6 @@ public class InstallationMode : PropogatedPropertyBase, IShallowCloneable<Instal
     public InstallationMode DeepClone() => new()
     {
         Id = Id,
-        Packages = Packages?.Select(kvp => new KeyValuePair<string, InstallationModePackage>(kvp.Key, kvp.Value.DeepClone())).ToDictionary(kvp => kvp.Key, kvp => kvp.Value),
+        Packages = Packages?.ToDictionary(kvp => kvp.Key, kvp => kvp.Value.DeepClone()),
     };
 }

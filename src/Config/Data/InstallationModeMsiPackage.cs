@@ -21,13 +21,10 @@ public class InstallationModeMsiPackage : InstallationModePackage
     /// <inheritdoc />
     public override InstallationModePackage DeepClone()
     {
-        // The base clone is only used to read Id; the result must be the derived type so the
-        // feature set is kept.
-        var package = base.DeepClone();
         // MsiOptionalFeatures gets a new set with the same names; a null set here would throw.
         return new InstallationModeMsiPackage
         {
-            Id = package.Id,
+            Id = Id,
             // deep copy all contents
             MsiOptionalFeatures = new(MsiOptionalFeatures),
         };
